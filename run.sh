@@ -1,14 +1,17 @@
 #!/usr/bin/env bash
-# Builds the site and serves the site at http://127.0.0.1:8080/
+# Builds the site and the SQL Server stand-in, and serves the site at http://127.0.0.1:8080/
 # through nginx and fastcgi-mono-server4.
 #   ./run.sh        serves until Ctrl-C
-#   ./run.sh test   runs the tests, then stops everything
+#   ./run.sh test   starts from an empty database, runs the tests, then stops everything
 set -e
 cd "$(dirname "$0")"
 r=$PWD/.run
 mkdir -p "$r"
 dotnet build src
+dotnet build stubs/SqlServer -o "$r/sqlserver"
+[ "$1" = test ] && rm -f "$r/PruebaTecnica.db"
 trap 'kill $(jobs -p) 2>/dev/null || true' EXIT
+dotnet "$r/sqlserver/SqlServer.dll" src/App_Data/Usuarios.sql "$r/PruebaTecnica.db" &
 fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 > "$r/fastcgi.log" 2>&1 &
 cat > "$r/nginx.conf" <<NGINX
 daemon off;

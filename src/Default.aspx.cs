@@ -78,8 +78,8 @@ namespace PruebaTecnica
             {
                 DataTable registros = ClassFunciones.BuscarRegistro(conexionBaseDatos, id);
 
-                // When the id is not found, the fields keep whatever they showed before instead of
-                // being cleared.
+                // The fields are cleared first, so an id that is not found leaves them empty.
+                txtNombreBuscador.Text = txtEdadBuscador.Text = txtEmailBuscador.Text = "";
                 foreach (DataRow row in registros.Rows)
                 {
                     txtNombreBuscador.Text = row["nombre"].ToString();
