@@ -20,12 +20,15 @@ namespace PruebaTecnica.Tests
         {
             await navegador.Crear("201", "Bea", "41", "bea@example.com");
             await navegador.Enviar(("txtIdBuscador", "201"), ("btnBuscar", "Buscar"));
-            Assert.Equal(new[] { "Bea", "41", "bea@example.com" },
-                new[] { navegador.Valor("txtNombreBuscador"), navegador.Valor("txtEdadBuscador"), navegador.Valor("txtEmailBuscador") });
+            Assert.Equal(new[] { "Bea", "41", "bea@example.com" }, CamposDelBuscador());
 
             await navegador.Enviar(("txtIdBuscador", "299"), ("btnBuscar", "Buscar"));
-            Assert.Equal(new[] { "", "", "" },
-                new[] { navegador.Valor("txtNombreBuscador"), navegador.Valor("txtEdadBuscador"), navegador.Valor("txtEmailBuscador") });
+            Assert.Equal(new[] { "", "", "" }, CamposDelBuscador());
+        }
+
+        string[] CamposDelBuscador()
+        {
+            return new[] { navegador.Valor("txtNombreBuscador"), navegador.Valor("txtEdadBuscador"), navegador.Valor("txtEmailBuscador") };
         }
 
         [Fact]

@@ -26,8 +26,9 @@ namespace Microsoft.AspNet.FriendlyUrls
                 new Route("SwitchView/{newView}/{setCookie}", new SwitchViewHandler()));
             // "X" and "X.aspx" are both served by the page X.aspx, so both get the mobile view.
             routes.RouteExistingFiles = true;
+            var pages = new PageRouteHandler();
             routes.Add(new Route("{page}", new RouteValueDictionary { { "page", "Default" } },
-                new RouteValueDictionary { { "page", new PageRouteHandler() } }, new PageRouteHandler()));
+                new RouteValueDictionary { { "page", pages } }, pages));
         }
     }
 
@@ -50,9 +51,10 @@ namespace Microsoft.AspNet.FriendlyUrls
             page.PreInit += delegate
             {
                 // The mobile view lays the page out with X.Mobile.Master in place of X.Master.
-                string mobileMaster = page.MasterPageFile == null ? null : page.MasterPageFile.Replace(".Master", ".Mobile.Master");
-                if (mobileMaster != null && WebFormsFriendlyUrlResolver.IsMobileView(requestContext.HttpContext)
-                    && HostingEnvironment.VirtualPathProvider.FileExists(mobileMaster))
+                if (page.MasterPageFile == null || !WebFormsFriendlyUrlResolver.IsMobileView(requestContext.HttpContext))
+                    return;
+                string mobileMaster = page.MasterPageFile.Replace(".Master", ".Mobile.Master");
+                if (HostingEnvironment.VirtualPathProvider.FileExists(mobileMaster))
                     page.MasterPageFile = mobileMaster;
             };
             return page;
