@@ -30,7 +30,7 @@ namespace PruebaTecnica
             }
             
             // setCookie = true lets the chosen view persist on later requests.
-            string switchUrl = GetRouteUrl(switchUrlRouteName, new { newView = AlternateView, setCookie = true });
+            string switchUrl = GetRouteUrl(switchUrlRouteName, new { view = AlternateView, setCookie = true });
 
             // Append the return URL to the switching URL.
             switchUrl += "?ReturnUrl=" + System.Web.HttpUtility.UrlEncode(Request.RawUrl);

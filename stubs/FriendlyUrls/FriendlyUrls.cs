@@ -23,7 +23,7 @@ namespace Microsoft.AspNet.FriendlyUrls
         public static void EnableFriendlyUrls(this RouteCollection routes, FriendlyUrlSettings settings)
         {
             routes.Add(WebFormsFriendlyUrlResolver.SwitchViewRouteName,
-                new Route("SwitchView/{newView}/{setCookie}", new SwitchViewHandler()));
+                new Route("SwitchView/{view}/{setCookie}", new SwitchViewHandler()));
             // "X" and "X.aspx" are both served by the page X.aspx, so both get the mobile view.
             routes.RouteExistingFiles = true;
             var pages = new PageRouteHandler();
@@ -75,7 +75,7 @@ namespace Microsoft.AspNet.FriendlyUrls
         public void ProcessRequest(HttpContext context)
         {
             if (Convert.ToBoolean(routeData.Values["setCookie"]))
-                context.Response.Cookies.Add(new HttpCookie(WebFormsFriendlyUrlResolver.ViewCookieName, (string)routeData.Values["newView"]));
+                context.Response.Cookies.Add(new HttpCookie(WebFormsFriendlyUrlResolver.ViewCookieName, (string)routeData.Values["view"]));
             context.Response.Redirect(context.Request.QueryString["ReturnUrl"] ?? "~/");
         }
     }
