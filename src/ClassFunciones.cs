@@ -90,7 +90,8 @@ namespace PruebaTecnica
         {
             string query = "SELECT * FROM Usuarios WHERE id = @id";
             SqlCommand command = new SqlCommand(query, conexion.connection);
-            command.Parameters.AddWithValue("@id", id);
+            // A null id goes as NULL, which matches no row; a null value would not be sent at all.
+            command.Parameters.AddWithValue("@id", (object)id ?? DBNull.Value);
             SqlDataAdapter adapter = new SqlDataAdapter(command);
             DataTable dt = new DataTable();
             adapter.Fill(dt);

@@ -12,7 +12,7 @@ namespace PruebaTecnica
             // Actualizar posts back.
             if (!IsPostBack)
             {
-                // A missing "id" query value gives null, which is sent as the parameter and
+                // A missing "id" query value gives null, which BuscarRegistro sends as NULL and
                 // matches no row.
                 string idUsuario = Request.QueryString["id"];
 

@@ -91,11 +91,13 @@ static class Program
                         for (int i = 0; reader.BaseStream.Position < message.Length; i++)
                         {
                             string name = new string(reader.ReadChars(reader.ReadByte()));
-                            reader.ReadByte();
+                            byte status = reader.ReadByte();
                             string value = ReadNVarChar(reader);
                             if (i == 0)
                                 statement = value;
-                            else if (i > 1)
+                            // A parameter sent as "default value" (a null in SqlClient) is left unset, so
+                            // the statement fails, as sp_executesql fails with no default to give it.
+                            else if (i > 1 && (status & 2) == 0)
                                 parameters.Add(new SqliteParameter(name, (object)value ?? DBNull.Value));
                         }
                         Run(db, statement, parameters, reply, DoneInProc, DoneProc);
